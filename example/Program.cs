@@ -62,10 +62,12 @@ public static class Program
 		}
 		return false;
 	}
+	/// <summary>Repaints with a frame of no time, so that the screen shows what the last command did.</summary>
 	static void Show ()
 	{
+		Engine.Frame (0);
 		string screen = string.Concat (Engine.draws.Select (d => string.Format (CultureInfo.InvariantCulture, "\n{0} {1} at {2:0} {3:0}, size {4:0} x {5:0}", d.kind, d.what, d.rect.x, d.rect.y, d.rect.width, d.rect.height)))
-			+ "\nfield of view " + level.camera.fieldOfView
+			+ "\nfield of view " + level.camera.fieldOfView + "; sounds on: " + string.Join (", ", new[] { level.bgMusic, level.timerSound, level.LvlFailSound }.Where (o => o.activeSelf).Select (o => o.name))
 			+ string.Concat (GameObject.FindGameObjectsWithTag ("target").Concat (GameObject.FindGameObjectsWithTag ("bonus")).Select (o => "\n" + o.tag + " " + o.name + " at " + o.transform.position));
 		if (screen != lastScreen)
 			Console.WriteLine ("--- screen ---" + screen);

@@ -49,11 +49,8 @@ namespace UnityEngine
 		public bool activeSelf { get { return active; } }
 		internal IEnumerable<MonoBehaviour> behaviours { get { return components.OfType<MonoBehaviour> (); } }
 
-		/// <summary>Switching on an object with an AudioSource starts its sound, shown on the console.</summary>
 		public void SetActive (bool value)
 		{
-			if (value && !active && GetComponent<AudioSource> () != null)
-				Console.WriteLine ("sound: " + name);
 			active = value;
 		}
 		public T AddComponent<T> () where T : Component, new ()
