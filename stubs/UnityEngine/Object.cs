@@ -84,12 +84,12 @@ namespace UnityEngine
 
 		public void SendMessage (string methodName, SendMessageOptions options)
 		{
-			foreach (MonoBehaviour behaviour in gameObject.behaviours.ToList ())
+			foreach (MonoBehaviour behaviour in gameObject.behaviours)
 				behaviour.Call (methodName);
 		}
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	public class Transform : Component
 	{
