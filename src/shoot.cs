@@ -243,9 +243,8 @@ public class shoot : MonoBehaviour
 					StartCoroutine (fire ());
 				}
 			}
-			// mins and secs stay 0 unless the timer branch ran this call. So once myTimer reaches
-			// 0 or below, or the reloads run out, the game is over.
-			if (mins == 0 && secs == 0 || bulletsBag == 0) 
+			// Once myTimer reaches 0 or below, or the reloads run out, the game is over.
+			if (myTimer <= 0 || bulletsBag == 0) 
 			{
 				Ispause = false;
 				animation.Stop ("secondmove");

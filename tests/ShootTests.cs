@@ -115,6 +115,9 @@ public class ShootTests
 		Assert.True (Shows ("00 : 10"));
 		Assert.True (level.timerSound.activeSelf);
 		Wait (10);
+		Assert.True (Shows ("00 : 00"));
+		Assert.False (shoot.IsGameOver);
+		Wait (0.5f);
 		Assert.True (shoot.IsGameOver);
 		Assert.True (Shows ("gameOver"));
 	}
@@ -239,7 +242,7 @@ public class ShootTests
 	{
 		Begin (2);
 		GameOverReceiver receiver = level.gameObject.AddComponent<GameOverReceiver> ();
-		Wait (1.5f);
+		Wait (2);
 		Assert.True (shoot.IsGameOver);
 		Assert.True (receiver.messages > 0);
 		Assert.True (level.LvlFailSound.activeSelf);
