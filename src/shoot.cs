@@ -139,7 +139,7 @@ public class shoot : MonoBehaviour
 		if (PlayerPrefs.GetString ("MusicOn") == "True") 
 			if (!bgMusic.gameObject.activeSelf)
 				bgMusic.gameObject.SetActive (true);
-		int mins = default (int), secs = default (int);
+		int mins, secs;
 		if (!Ispause) {
 			rect = new Rect (SW - (SW * 0.1f), Screen.height * 0.2f, SW * 0.12f, Screen.height * 0.15f);
 			// The fire button area is tested against Input.mousePosition, which has its origin at
@@ -181,7 +181,7 @@ public class shoot : MonoBehaviour
 				if (GUI.Button (new Rect (Screen.width * 0, Screen.height * 0.09f, Screen.width * 0.07f, Screen.width * 0.07f), string.Empty, mySkin.customStyles[5])) Ispause = true;
 			}
 			if (!IsGameOver) {
-				if (!(myTimer <= 0)) {
+				if (myTimer > 0) {
 					// For example, myTimer 75.4 shows as "01 : 15".
 					mins = (int)(myTimer / 60);
 					secs = (int)(myTimer % 60);
@@ -190,7 +190,7 @@ public class shoot : MonoBehaviour
 					GUI.Label (new Rect (SW * 0.45f, SH * 0.01f, SW * 0.1f, SH * 0.2f), textTime, mySkin.customStyles[1]);
 					// The countdown sound starts once, when under 11 seconds remain.
 					// playCountDownStatus stops it from restarting on later GUI calls.
-					if (!(myTimer >= 11) && !playCountDownStatus && !clearFourthPoint && !IsGameOver && !Ispause) {
+					if (myTimer < 11 && !playCountDownStatus && !clearFourthPoint && !IsGameOver && !Ispause) {
 						print ("status" + playCountDownStatus);
 						if (PlayerPrefs.GetString ("MusicOn") == "True")
 							timerSound.gameObject.SetActive (true);
@@ -221,7 +221,7 @@ public class shoot : MonoBehaviour
 			GUI.Label (new Rect (SW * 0.82f, Screen.height * 0.01f, SW * 0.1f, Screen.height * 0.2f), "子弹 : " + totalBullets + "/" + bulletsBag, mySkin.customStyles[1]);
 			// The fire button swaps texture on each press and persists the pressed state in
 			// "Fire". Both branches start a shot.
-			if (!(checkhit == true) && fireBullet && !clearFourthPoint && !IsGameOver) 
+			if (!checkhit && fireBullet && !clearFourthPoint && !IsGameOver) 
 			{
 				checkhit = true;
 				if (PlayerPrefs.GetString ("Fire") == "False") 
