@@ -428,7 +428,6 @@ public class shoot : MonoBehaviour
 									// it as killed.
 									hit.transform.gameObject.SetActive (false);
 									Quaternion rotate = Quaternion.FromToRotation (Vector3.fwd, hit.normal);
-									Quaternion rotate2 = Quaternion.FromToRotation (Vector3.one, hit.normal);
 									// The ragdoll is placed at the hit's x and z with y fixed at
 									// 0.5, so it sits at ground height whatever part of the deer
 									// was struck.

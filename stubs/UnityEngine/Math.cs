@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static Vector3 fwd { get { return forward; } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
-		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt (Dot (this, this)); } }
 		public Vector3 normalized { get { return this * (1 / magnitude); } }
 
