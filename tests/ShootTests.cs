@@ -1,5 +1,5 @@
-// One test a job of shoot.cs, each playing the example's level through the stand-in's frames, then
-// the rules that the jobs rest on. The stand-in's state is static, so the tests run one at a time.
+// One test for each thing the level does, each playing the example's level through the stand-in's
+// frames, then the rules that these rest on. The stand-in's state is static, so the tests run one at a time.
 using System;
 using System.Diagnostics;
 using System.IO;
